@@ -1,0 +1,24 @@
+using System.Data.SqlClient;
+
+namespace WinVisorApp
+{
+    class SqlHelper
+    {
+        SqlConnection cn;
+        public SqlHelper(string connectionstring)
+        {
+            cn = new SqlConnection(connectionstring);
+        }
+        public bool IsConnection
+        {
+            get
+            {
+                if (cn.State==System.Data.ConnectionState.Closed)
+                {
+                    cn.Open();
+                }
+                return true;
+            }
+        }
+    }
+}
