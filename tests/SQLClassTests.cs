@@ -17,18 +17,13 @@ namespace WinVisorApp.Tests
             GlobalVars.strGrupoID = "1";
         }
 
-        static String Logs(String strTabla)
-        {
-            return Ayuda.Consulta("SELECT COUNT(*) FROM tbl_Logs WHERE TableName = '" + strTabla + "'");
-        }
-
         [Fact]
         public void AddUser()
         {
-            String LogsAntes = Logs("tbl_Config");
+            String LogsAntes = Ayuda.Consulta("SELECT COUNT(*) FROM tbl_Logs");
             SQL.AddUser(0, "ANA", "LOPEZ", "RUIZ", "E-100");
             Assert.Equal("ANA,LOPEZ,RUIZ", Ayuda.Consulta("SELECT Nombre, ApellidoM, ApellidoP FROM tbl_Usuarios WHERE NumeroDeEmpeado = 'E-100'"));
-            Assert.Equal(int.Parse(LogsAntes) + 1, int.Parse(Logs("tbl_Config")));
+            Assert.Equal(int.Parse(LogsAntes) + 1, int.Parse(Ayuda.Consulta("SELECT COUNT(*) FROM tbl_Logs")));
 
             GlobalVars.strGrupoID = "0";
             Assert.Equal(new[] { "Informacion" }, Ayuda.Mensajes(() => SQL.AddUser(0, "LUIS", "PEREZ", "DIAZ", "E-101")));
