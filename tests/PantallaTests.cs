@@ -31,6 +31,7 @@ namespace WinVisorApp.Tests
             Bitmap qr = SQL.ImageToPrint("MODELO-1");
             Assert.Equal(qr.Width, qr.Height);
             Assert.Equal(0, qr.Width % 10);
+            Assert.True(SQL.ImageToPrint(new String('9', 200)).Width > qr.Width);
 
             using (PictureBox pic = new PictureBox())
             {

@@ -124,11 +124,7 @@ class Session
 
     bool ReadAll(byte[] buffer)
     {
-        for (int read = 0, n; read < buffer.Length; read += n)
-        {
-            if ((n = stream.Read(buffer, read, buffer.Length - read)) == 0) return false;
-        }
-        return true;
+        return stream.ReadAtLeast(buffer, buffer.Length, false) == buffer.Length;
     }
 
     void Send()
@@ -272,10 +268,9 @@ class Session
         byte type = r.ReadByte();
         switch (type)
         {
-            case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD:
+            case 0xE7: case 0xA5:
                 ushort max = r.ReadUInt16();
-                bool unicode = type == 0xE7 || type == 0xEF;
-                if (type != 0xA5 && type != 0xAD) r.ReadBytes(5);
+                if (type == 0xE7) r.ReadBytes(5);
                 byte[] data;
                 if (max == 0xFFFF)
                 {
@@ -290,15 +285,14 @@ class Session
                     if (length == 0xFFFF) return null;
                     data = r.ReadBytes(length);
                 }
-                if (type == 0xA5 || type == 0xAD) return data;
-                return unicode ? Encoding.Unicode.GetString(data) : Encoding.Latin1.GetString(data);
+                return type == 0xA5 ? data : Encoding.Unicode.GetString(data);
             case 0x26: case 0x68: case 0x6D:
                 r.ReadByte();
                 byte size = r.ReadByte();
                 if (size == 0) return null;
-                if (type == 0x6D) return size == 4 ? r.ReadSingle() : r.ReadDouble();
+                if (type == 0x6D) return r.ReadDouble();
                 if (type == 0x68) return (long)r.ReadByte();
-                return size == 1 ? r.ReadByte() : size == 2 ? r.ReadInt16() : size == 4 ? r.ReadInt32() : r.ReadInt64();
+                return size == 4 ? r.ReadInt32() : r.ReadInt64();
             default:
                 throw new InvalidDataException("parameter type " + type + " is not handled");
         }
@@ -403,7 +397,6 @@ class Session
             {
                 case "bit": w.Write(new byte[] { 0x68, 1 }); break;
                 case "int": w.Write(new byte[] { 0x26, 4 }); break;
-                case "bigint": w.Write(new byte[] { 0x26, 8 }); break;
                 case "float": w.Write(new byte[] { 0x6D, 8 }); break;
                 case "datetime": w.Write(new byte[] { 0x6F, 8 }); break;
                 case "varbinary": w.Write(new byte[] { 0xA5, 0xFF, 0xFF }); break;
@@ -427,8 +420,8 @@ class Session
         string t = declared.ToLowerInvariant().Split('(')[0].Trim();
         switch (t)
         {
-            case "bit": case "int": case "bigint": case "float": case "datetime": case "varbinary": return t;
-            case "integer": case "smallint": case "tinyint": return "int";
+            case "bit": case "int": case "float": case "datetime": case "varbinary": return t;
+            case "integer": return "int";
             case "real": return "float";
             case "blob": return "varbinary";
             default: return "nvarchar";
@@ -447,10 +440,6 @@ class Session
             case "int":
                 w.Write((byte)(isNull ? 0 : 4));
                 if (!isNull) w.Write(Convert.ToInt32(value, CultureInfo.InvariantCulture));
-                break;
-            case "bigint":
-                w.Write((byte)(isNull ? 0 : 8));
-                if (!isNull) w.Write(Convert.ToInt64(value, CultureInfo.InvariantCulture));
                 break;
             case "float":
                 w.Write((byte)(isNull ? 0 : 8));
@@ -473,7 +462,6 @@ class Session
                     break;
                 }
                 byte[] data = value as byte[] ?? Encoding.Unicode.GetBytes(Convert.ToString(value, CultureInfo.InvariantCulture));
-                if (type == "varbinary" && !(value is byte[])) data = Encoding.UTF8.GetBytes(Convert.ToString(value, CultureInfo.InvariantCulture));
                 w.Write((ulong)data.Length);
                 if (data.Length > 0)
                 {
