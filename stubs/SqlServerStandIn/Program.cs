@@ -199,7 +199,7 @@ class Session
         Done(0xFD, 0, 0, 0);
     }
 
-    // Types in EnvChange: the value lengths are in characters for strings, bytes otherwise.
+    // ENVCHANGE: value lengths count characters for the string types (1, 4), bytes for the others.
     void EnvChange(byte type, byte[] newValue, byte[] oldValue)
     {
         int unit = type == 1 || type == 4 ? 2 : 1;
