@@ -117,7 +117,7 @@ namespace WinVisorApp
                 try
                 {
 
-                    SqlCommand cm = new SqlCommand("UPDATE tbl_Config SET ConfigValue = @ConfigValue WHERE ConfigName LIKE '%' + @ConfigName + '%'", conexion, Transaction);
+                    SqlCommand cm = new SqlCommand("UPDATE tbl_Config SET ConfigValue = @ConfigValue WHERE ConfigName = @ConfigName", conexion, Transaction);
                     AgregarParametro(cm, "@ConfigValue", ConfigValue);
                     AgregarParametro(cm, "@ConfigName", ConfigName);
                     cm.ExecuteNonQuery();
@@ -242,7 +242,7 @@ namespace WinVisorApp
 
         public Boolean AddUserToGroup(String SessionID, String GrupoID, String UsuarioID)
         {
-            Boolean fResult = true;
+            Boolean fResult = false;
             if (VerificarPermisos("tbl_UsuariosGrupo", "Agregar"))
             {
                 String strConsulta = "SELECT * FROM tbl_UsuariosGrupo WHERE GrupoID = @GrupoID AND UsuarioID = @UsuarioID";
@@ -613,7 +613,7 @@ namespace WinVisorApp
                 conexion.Open();
             }
 
-            SqlCommand cm = new SqlCommand("select TRIM(ConfigValue) as 'ConfigValue' from tbl_config where ConfigName like '%' + @ConfigName + '%'", conexion);
+            SqlCommand cm = new SqlCommand("select TRIM(ConfigValue) as 'ConfigValue' from tbl_config where ConfigName = @ConfigName", conexion);
             AgregarParametro(cm, "@ConfigName", ConfigName);
             SqlDataReader dr = cm.ExecuteReader();
 

@@ -13,9 +13,16 @@ namespace WinVisorApp
         {
             get
             {
-                if (cn.State==System.Data.ConnectionState.Closed)
+                try
                 {
-                    cn.Open();
+                    if (cn.State==System.Data.ConnectionState.Closed)
+                    {
+                        cn.Open();
+                    }
+                }
+                catch (SqlException)
+                {
+                    return false;
                 }
                 return true;
             }

@@ -33,9 +33,9 @@ namespace WinVisorApp.Tests
         [Fact]
         public void SaveConfig()
         {
-            Ayuda.Consulta("INSERT INTO tbl_Config (ConfigName, ConfigValue) VALUES ('TiempoEspera', '10'), ('TiempoCorte', '20'), ('Pausa', '5')");
+            Ayuda.Consulta("INSERT INTO tbl_Config (ConfigName, ConfigValue) VALUES ('Tiempo', '10'), ('TiempoEspera', '20'), ('Pausa', '5')");
             Assert.True(SQL.SaveConfig("Tiempo", "30", "1"));
-            Assert.Equal("TiempoEspera,30;TiempoCorte,30;Pausa,5", Ayuda.Consulta("SELECT ConfigName, ConfigValue FROM tbl_Config WHERE ConfigName IN ('TiempoEspera', 'TiempoCorte', 'Pausa')"));
+            Assert.Equal("Tiempo,30;TiempoEspera,20;Pausa,5", Ayuda.Consulta("SELECT ConfigName, ConfigValue FROM tbl_Config WHERE ConfigName IN ('Tiempo', 'TiempoEspera', 'Pausa')"));
             Assert.Equal("tbl_Config,1,True", Ayuda.Consulta("SELECT TableName, GroupID, Actualizar FROM tbl_Logs WHERE ID = (SELECT MAX(ID) FROM tbl_Logs)"));
 
             GlobalVars.strGrupoID = "0";
@@ -66,9 +66,13 @@ namespace WinVisorApp.Tests
             Assert.Equal("1", Ayuda.Consulta("SELECT COUNT(*) FROM tbl_UsuariosGrupo WHERE GrupoID = 900 AND UsuarioID = 901"));
             Assert.Equal("tbl_UsuariosGrupo,900,True", Ayuda.Consulta("SELECT TableName, GroupID, Agregar FROM tbl_Logs WHERE ID = (SELECT MAX(ID) FROM tbl_Logs)"));
 
-            Assert.Equal(new[] { "Información..." }, Ayuda.Mensajes(() => SQL.AddUserToGroup("0", "900", "901")));
+            Boolean fResult = true;
+            Assert.Equal(new[] { "Información..." }, Ayuda.Mensajes(() => fResult = SQL.AddUserToGroup("0", "900", "901")));
+            Assert.False(fResult);
             GlobalVars.strGrupoID = "0";
-            Assert.Equal(new[] { "Informacion" }, Ayuda.Mensajes(() => SQL.AddUserToGroup("0", "900", "902")));
+            fResult = true;
+            Assert.Equal(new[] { "Informacion" }, Ayuda.Mensajes(() => fResult = SQL.AddUserToGroup("0", "900", "902")));
+            Assert.False(fResult);
             Assert.Equal("901", Ayuda.Consulta("SELECT UsuarioID FROM tbl_UsuariosGrupo WHERE GrupoID = 900"));
         }
 
@@ -138,8 +142,8 @@ namespace WinVisorApp.Tests
         public void GetConfigValueYGetPrinter()
         {
             Assert.Equal("", SQL.GetPrinter());
-            Ayuda.Consulta("INSERT INTO tbl_Config (ConfigName, ConfigValue) VALUES ('NumeroDeCopias', '3'), ('PrinterSet', 'EPSON')");
-            Assert.Equal(3, SQL.GetConfigValue("Copias"));
+            Ayuda.Consulta("INSERT INTO tbl_Config (ConfigName, ConfigValue) VALUES ('NumeroDeCopias', '3'), ('Copias', '2'), ('PrinterSet', 'EPSON')");
+            Assert.Equal(2, SQL.GetConfigValue("Copias"));
             Assert.Equal(-1, SQL.GetConfigValue("NoExiste"));
             Assert.Equal("EPSON", SQL.GetPrinter());
         }
@@ -205,7 +209,13 @@ namespace WinVisorApp.Tests
         [Fact]
         public void SqlHelperIsConnection()
         {
-            Assert.True(new SqlHelper(System.Configuration.ConfigurationManager.ConnectionStrings["WinVisorApp.Properties.Settings.DBVisorConnectionString"].ConnectionString).IsConnection);
+            SqlConnectionStringBuilder Cadena = new SqlConnectionStringBuilder(System.Configuration.ConfigurationManager.ConnectionStrings["WinVisorApp.Properties.Settings.DBVisorConnectionString"].ConnectionString);
+            Assert.True(new SqlHelper(Cadena.ConnectionString).IsConnection);
+
+            // Un puerto sin servidor en esta maquina.
+            Cadena.DataSource = "127.0.0.1,1";
+            Cadena.ConnectTimeout = 2;
+            Assert.False(new SqlHelper(Cadena.ConnectionString).IsConnection);
         }
     }
 }
