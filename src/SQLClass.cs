@@ -78,7 +78,7 @@ namespace WinVisorApp
                     AgregarParametro(cm, "@NumeroDeEmpeado", NumeroDeEmpeado);
                     cm.ExecuteNonQuery();
 
-                    cm = new SqlCommand("INSERT INTO tbl_Logs (TableName,GroupID,Actualizar,FechaHora) VALUES ('tbl_Config',@GrupoID,1,GETDATE())", conexion, Transaction);
+                    cm = new SqlCommand("INSERT INTO tbl_Logs (TableName,GroupID,Agregar,FechaHora) VALUES ('tbl_Usuarios',@GrupoID,1,GETDATE())", conexion, Transaction);
                     AgregarParametro(cm, "@GrupoID", GlobalVars.strGrupoID);
                     cm.ExecuteNonQuery();
 
@@ -340,7 +340,10 @@ namespace WinVisorApp
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show("ERROR: " + ex.Message, "¡Error!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
-                    Transaction.Rollback();
+                    if (Transaction.Connection != null)
+                    {
+                        Transaction.Rollback();
+                    }
                     fResult = "";
                 }
             }
@@ -617,12 +620,17 @@ namespace WinVisorApp
             AgregarParametro(cm, "@ConfigName", ConfigName);
             SqlDataReader dr = cm.ExecuteReader();
 
-            if ( dr.Read() )
+            try
             {
-                fResult = int.Parse(dr[0].ToString());
+                if ( dr.Read() )
+                {
+                    fResult = int.Parse(dr[0].ToString());
+                }
             }
-
-            CloseConexion();
+            finally
+            {
+                CloseConexion();
+            }
 
             return fResult;
         }
@@ -850,6 +858,7 @@ namespace WinVisorApp
                 }
             }
 
+            CloseConexion();
             return fResult;
         }
 
