@@ -187,7 +187,7 @@ namespace WinVisorApp
             this.btnSaveGroup.Size = new System.Drawing.Size(25, 25);
             this.btnSaveGroup.TabIndex = 3;
             this.btnSaveGroup.UseVisualStyleBackColor = true;
-            this.btnSaveGroup.Click += new System.EventHandler(this.button1_Click);
+            this.btnSaveGroup.Click += new System.EventHandler(this.btnSaveGroup_Click);
             // 
             // tbl_Grupos2Eliminar
             // 
@@ -346,7 +346,7 @@ namespace WinVisorApp
             this.button1.Size = new System.Drawing.Size(25, 25);
             this.button1.TabIndex = 3;
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // tbl_ConfigEliminar
             // 

@@ -70,7 +70,7 @@ namespace WinVisorApp
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSaveGroup_Click(object sender, EventArgs e)
         {
             if (cmbGrupos.SelectedItem != null)
             {
@@ -110,7 +110,7 @@ namespace WinVisorApp
             }
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             if (cmbGrupos.SelectedItem != null)
             {
