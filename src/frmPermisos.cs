@@ -36,7 +36,7 @@ namespace WinVisorApp
             // stay as designed until a group is picked.
             if (cmbGrupos.SelectedItem != null)
             {
-                SQL.LoadPermits((Form)this, ((ComboBoxItem)cmbGrupos.SelectedItem).HiddenValue);
+                SQL.LoadPermits(this, ((ComboBoxItem)cmbGrupos.SelectedItem).HiddenValue);
             }
 			
             this.CenterToScreen();
@@ -49,7 +49,7 @@ namespace WinVisorApp
 
             // This reloads every area's checkboxes for the newly chosen group, so any unsaved
             // ticks from the previous group are lost.
-            SQL.LoadPermits((Form)this,((ComboBoxItem) cmbGrupos.SelectedItem).HiddenValue);
+            SQL.LoadPermits(this,((ComboBoxItem) cmbGrupos.SelectedItem).HiddenValue);
 
         }
 
@@ -135,7 +135,7 @@ namespace WinVisorApp
                 SQL = new SQLClass();
 
                 string TableName = "tbl_PCKey";
-                string GrupoUsuarioID = ((ComboBoxItem)cmbGrupos.SelectedItem).HiddenValue; ;
+                string GrupoUsuarioID = ((ComboBoxItem)cmbGrupos.SelectedItem).HiddenValue;
 
                 // As with the settings area, only Actualizar can be edited here. The two disabled
                 // boxes still pass their current Checked values.
