@@ -658,7 +658,7 @@ namespace WinVisorApp
 
         public Boolean VerificarPermisos(String strTabla, String strOperacion)
         {
-            Boolean fResutl= false;            
+            Boolean fResult= false;            
             String strConsulta = String.Format("SELECT {0} FROM tbl_Permisos WHERE TableName = @TableName AND GrupoID = @GrupoID", strOperacion);
             getConexion();
             if (conexion.State == ConnectionState.Closed)
@@ -675,13 +675,13 @@ namespace WinVisorApp
             {
                 if (dr[0].ToString() == "True")
                 {
-                    fResutl = true;
+                    fResult = true;
                 }
             }
 
             CloseConexion();
             
-            return fResutl;
+            return fResult;
         }
 
         void unSelectCheckbox(System.Windows.Forms.Control.ControlCollection Controles)
