@@ -329,7 +329,7 @@ namespace WinVisorApp
 
                     Transaction.Commit();
 
-                    dr = new SqlCommand(String.Format("SELECT MAX(ID) FROM tbl_Sesiones WHERE Activa = 1"), conexion).ExecuteReader();
+                    dr = new SqlCommand("SELECT MAX(ID) FROM tbl_Sesiones WHERE Activa = 1", conexion).ExecuteReader();
 
                     if (dr.Read())
                     {
@@ -355,7 +355,7 @@ namespace WinVisorApp
 
         public void CloseSession()
         {
-            String strConsulta = String.Format("UPDATE tbl_Sesiones SET Activa = 0, HoraFin = GETDATE() WHERE Activa = 1;");
+            String strConsulta = "UPDATE tbl_Sesiones SET Activa = 0, HoraFin = GETDATE() WHERE Activa = 1;";
             getConexion();
             if (conexion.State == ConnectionState.Closed)
             {
@@ -372,7 +372,7 @@ namespace WinVisorApp
         {
            
             Boolean fResult = false;
-            String strConsulta = String.Format("SELECT Pass FROM tbl_PCKey WHERE ID = 1");
+            String strConsulta = "SELECT Pass FROM tbl_PCKey WHERE ID = 1";
             String strPassDES = "";
             getConexion();
             if (conexion.State == ConnectionState.Closed)
@@ -478,7 +478,7 @@ namespace WinVisorApp
 
             if (fInsertResult)
             {
-                String strConsulta = String.Format("SELECT MAX (ID) AS 'ID_Actual' FROM tbl_FlujoDeTrabajo WHERE Activo = 1");
+                String strConsulta = "SELECT MAX (ID) AS 'ID_Actual' FROM tbl_FlujoDeTrabajo WHERE Activo = 1";
                 getConexion();
                 if (conexion.State == ConnectionState.Closed)
                 {
