@@ -716,7 +716,7 @@ namespace WinVisorApp
 
             unSelectCheckbox(frm.Controls);
 
-            System.Windows.Forms.Control[] opcion = frm.Controls.Find("tbl_permisosAgregar", true);
+            System.Windows.Forms.Control[] opcion;
             String strNombrePadre = "";
             while (dr.Read())
             {
@@ -867,7 +867,7 @@ namespace WinVisorApp
             var text = (System.Windows.Forms.TextBox)sender;
             var start = text.SelectionStart;
             text.Text = text.Text.ToUpper();
-            text.SelectionStart = start++;
+            text.SelectionStart = start;
         }
 
         public void SetLengthCtrls(System.Windows.Forms.Form objForm, String strSQLTabla)
@@ -935,7 +935,7 @@ namespace WinVisorApp
                     e.Handled = true;
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
 
             }
@@ -976,7 +976,7 @@ namespace WinVisorApp
                     e.Handled = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
