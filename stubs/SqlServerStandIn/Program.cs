@@ -477,8 +477,6 @@ class Session
     public static string Translate(string sql, SqliteConnection db, SqliteTransaction tx)
     {
         sql = Regex.Replace(sql, @"GETDATE\(\)", "datetime('now', 'localtime')", RegexOptions.IgnoreCase);
-        sql = Regex.Replace(sql, @"'\s*\+\s*@", "' || @");
-        sql = Regex.Replace(sql, @"(@\w+)\s*\+\s*'", "$1 || '");
         sql = Regex.Replace(sql, @"\bINT\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)", "INTEGER", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"\(\s*MAX\s*\)", "", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"INFORMATION_SCHEMA\.COLUMNS", "INFORMATION_SCHEMA_COLUMNS", RegexOptions.IgnoreCase);
